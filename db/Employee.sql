@@ -1,0 +1,1 @@
+CREATE TABLE Employee(EmpId INT PRIMARY KEY,EmpFirstName NVARCHAR,EmpLastName NVARCHAR,DeptId INT);

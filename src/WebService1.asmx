@@ -1,0 +1,1 @@
+<%@ WebService Class="WebAppService2.WebService1" CodeBehind="WebService1.asmx.cs" %>
