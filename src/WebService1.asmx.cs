@@ -6,7 +6,6 @@ using System.Data.SqlClient;
 using Newtonsoft.Json;
 using System.Runtime.Serialization.Formatters;
 using System.Runtime.Serialization.Json;
-using System.Data;
 
 namespace WebAppService2
 {
