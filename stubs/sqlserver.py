@@ -23,7 +23,8 @@ def result(sql):
             elif k:
                 m += P('<Bi', 4, v)
             else:
-                m += P('<H', len(u(str(v)))) + u(str(v))
+                b = u(str(v))
+                m += P('<H', len(b)) + b
     return m + P('<BHHQ', 253, 16, 0, len(rows))
 
 def serve(s):
